@@ -1,0 +1,43 @@
+using System.Xml.Xsl;
+
+namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.ViewGenerator
+{
+    /// <summary>
+    /// Holds one compiled XSLT shared by all callers; loading a new file replaces it for every
+    /// later transform.
+    /// </summary>
+    public static class XSLTTransformer
+    {
+        private readonly static log4net.ILog log = GALBENO.SELRODEX.Smartcard.SharedLogger.LogFactory.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private static XslCompiledTransform myXslTransform = null ;
+        public static bool loadXSLT(string xsltFilePath)
+        {
+            log.InfoFormat("loading xslt to xslt transforming engine,File {0}", xsltFilePath);
+            // The field is replaced before Load runs, so if Load throws, a half-built transform
+            // stays in place and is no longer null.
+            myXslTransform = new XslCompiledTransform();
+            myXslTransform.Load(xsltFilePath);
+            return true;
+        }
+
+        /// <summary>
+        /// Returns false only when no XSLT has been loaded yet; errors from the transform itself
+        /// are thrown, not returned.
+        /// </summary>
+        public static bool transformXMLtoXSLT(string xmlfilepath, string outputFileName)
+        {
+            if (myXslTransform != null)
+            {
+                log.InfoFormat("Starting XSLT Transformation of Data, xmlFilePath={0}, outputFile={1}", xmlfilepath, outputFileName);
+                // Reads the XML file and writes the result straight to the output path.
+                myXslTransform.Transform(xmlfilepath, outputFileName);
+                return true;
+            }
+            else
+            {
+                log.Warn("No XSLT Transformation object found, may be due to invalid xslt file path");
+                return false;
+            } 
+        }
+    }
+}
