@@ -17,6 +17,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
         private System.Windows.Forms.Button uxMinimizeButton;
         private System.Windows.Forms.NotifyIcon uxERevealerGreenNotifyIcon;
         private System.Windows.Forms.Button uxReadSmartCardButton;
+        private System.Windows.Forms.Button btneKeyUpdate;
         private System.Windows.Forms.Label uxCurrentOperationLabel;
         private System.Windows.Forms.PictureBox uxProgressPictureBox;
         private System.Windows.Forms.Label uxSCRemovalWarningLabel;
@@ -78,6 +79,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
             this.uxSaveButton = new System.Windows.Forms.Button();
             this.uxPrintButton = new System.Windows.Forms.Button();
             this.uxReadSmartCardButton = new System.Windows.Forms.Button();
+            this.btneKeyUpdate = new System.Windows.Forms.Button();
             this.uxProgressPictureBox = new System.Windows.Forms.PictureBox();
             this.uxSCRemovalWarningLabel = new System.Windows.Forms.Label();
             this.uxCurrentOperationLabel = new System.Windows.Forms.Label();
@@ -200,6 +202,18 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
             this.uxReadSmartCardButton.Click += new System.EventHandler(this.uxReadSmartCardButton_Click);
             this.uxReadSmartCardButton.MouseEnter += new System.EventHandler(this.uxReadSmartCardButton_MouseEnter);
             this.uxReadSmartCardButton.MouseLeave += new System.EventHandler(this.uxReadSmartCardButton_MouseLeave);
+            // 
+            // btneKeyUpdate
+            // 
+            this.btneKeyUpdate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btneKeyUpdate.Font = new System.Drawing.Font("Consolas", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btneKeyUpdate.Location = new System.Drawing.Point(219, 637);
+            this.btneKeyUpdate.Name = "btneKeyUpdate";
+            this.btneKeyUpdate.Size = new System.Drawing.Size(129, 40);
+            this.btneKeyUpdate.TabIndex = 15;
+            this.btneKeyUpdate.Text = "eKey Update";
+            this.btneKeyUpdate.UseVisualStyleBackColor = true;
+            this.btneKeyUpdate.Click += new System.EventHandler(this.btneKeyUpdate_Click);
             // 
             // uxProgressPictureBox
             // 
@@ -576,6 +590,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
             this.Controls.Add(this.menuStrip1);
             this.Controls.Add(this.uxViewverWebBrowser);
             this.Controls.Add(this.uxReadSmartCardButton);
+            this.Controls.Add(this.btneKeyUpdate);
             this.Controls.Add(this.uxSaveButton);
             this.Controls.Add(this.uxMinimizeButton);
             this.Controls.Add(this.uxPrintButton);

@@ -12,14 +12,9 @@ using System.Windows.Forms;
 using System.Xml;
 using GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.ViewGenerator;
 using GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.Validation.Remoting.Client;
-using GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.Validation.Utilities.Logger;
-using GALBENO.SELRODEX.Smartcard.eRevealer.Utilities;
 using GALBENO.SELRODEX.Smartcard.IDCardManager;
-using GALBENO.SELRODEX.Smartcard.IDCardManager.COM;
 using GALBENO.SELRODEX.Smartcard.SharedLogger;
-using GALBENO.Smartcard.Common;
 using log4net;
-using Microsoft.VisualBasic.PowerPacks;
 using GALBENO.SELRODEX.Smartcard.eRevealer;
 using GALBENO.SELRODEX.Smartcard.eRevealer.Properties;
 
@@ -85,6 +80,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                     this.uxValidationOperationStatusLabel.Visible =false;
                     this.uxValidationPictureBox.Visible = false;
                     this.uxSaveButton.Visible= false;
+                    this.btneKeyUpdate.Visible = false;
                     this.menuStrip1.Visible = false;
                     
                 }
@@ -147,7 +143,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                 bid = new BIDCSNValidationClient(Properties.Settings.Default.CardValidationServerAddress);
                 minimizeToSystemTrayOnCloseToolStripMenuItem.Checked = Properties.Settings.Default.MinimizeToSystemOnClose;
                 uxViewverWebBrowser.Visible = false;
-                uxViewverWebBrowser.Url = null;
+                // about:blank is what Url = null sets on .NET; Mono's WebBrowser throws on null.
+                uxViewverWebBrowser.Url = new Uri("about:blank");
 
 
            
@@ -363,7 +360,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           log.Debug("CARD REMOVED EVENT TRIGGERED");
           if (!keepDataViewToolStripMenuItem.Checked)
           {
-              uxViewverWebBrowser.Url = null;
+              uxViewverWebBrowser.Url = new Uri("about:blank");
               uxViewverWebBrowser.Visible = false;
           }
       }
@@ -722,7 +719,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           // With Keep Data View off, removing the card clears and hides the view.
           if (!keepDataViewToolStripMenuItem.Checked)
           {
-              UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxViewverWebBrowser, "Url", null);
+              UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxViewverWebBrowser, "Url", new Uri("about:blank"));
               UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxViewverWebBrowser, "Visible", false);
           }
 
@@ -781,10 +778,12 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                   try
                   {
                       // Cards of other countries are not checked with the server. "N/A" fills the
-                      // status field used by the view.
+                      // status field used by the view, which is
+                      // rendered again to show it.
                       if (!smartCardManager.SmartcardData.CardCountry.Equals("BAH"))
                       {
                           smartCardManager.SmartcardData.MiscellaneousTextData.Add("CardVerificationStatus", "N/A");
+                          transformXMLUsingXSLT();
                       }
                       else
                       {
@@ -1008,7 +1007,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
 
       private void newToolStripMenuItem_Click(object sender, EventArgs e)
       {
-          uxViewverWebBrowser.Url= null;
+          uxViewverWebBrowser.Url= new Uri("about:blank");
           uxViewverWebBrowser.Visible = false;
       }
 

@@ -14,10 +14,13 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
         public static void SetControlPropertyThreadSafe(Control control, string propertyName, object propertyValue)
         {
             // Invoke blocks the worker until the UI thread has applied the value, and re-enters
-            // this method there, where InvokeRequired is false.
-            if (control.InvokeRequired)
+            // this method there, where InvokeRequired is false. A control with no handle yet goes
+            // through its form, as InvokeRequired does on .NET; Mono answers false there, and the
+            // handle would then be made on the worker thread, whose queue nobody reads.
+            Control owner = control.IsHandleCreated ? control : (control.TopLevelControl ?? control);
+            if (owner.InvokeRequired)
             {
-                control.Invoke(new SetControlPropertyThreadSafeDelegate(SetControlPropertyThreadSafe), 
+                owner.Invoke(new SetControlPropertyThreadSafeDelegate(SetControlPropertyThreadSafe), 
                     new object[] { control, propertyName, propertyValue });
             }
             else

@@ -363,7 +363,7 @@ namespace BiometricBridge
             {
                 try
                 {
-                    result = PbFlexBindings.PbFlexMethods.PbFingerStatus(nativeImage, qualityPointer, conditionPointer, presentPointer);
+                    result = PbFlexBindings.PbFlexMethods.PbFingerStatus(nativeImage, presentPointer, qualityPointer, conditionPointer);
                 }
                 catch (Exception ex)
                 {
@@ -421,7 +421,7 @@ namespace BiometricBridge
             }
             try
             {
-                result = PbFlexBindings.PbFlexMethods.PbCbFingerStatus(handle, imagePointer, qualityPointer, conditionPointer, presentPointer);
+                result = PbFlexBindings.PbFlexMethods.PbCbFingerStatus(handle, imagePointer, presentPointer, qualityPointer, conditionPointer);
             }
             catch (Exception ex)
             {

@@ -4,6 +4,9 @@ namespace PbFlexBindings
 	{
 		private const string LibraryName = "pb_flex_h.dll";
 
+		[System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+		internal unsafe delegate void NativeCallback(int status, void* context);
+
 		[System.Runtime.InteropServices.DllImport("pb_flex_h.dll", EntryPoint = "pb_cb_cancel", CharSet = System.Runtime.InteropServices.CharSet.Ansi, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
 		internal static extern int PbCbCancel(int context);
 

@@ -1,5 +1,4 @@
 using hessiancsharp.client;
-using hessiancsharp.domain;
 using hessiancsharp.io;
 using System.Collections.Concurrent;
 using System.Reflection;
@@ -99,7 +98,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.Validation.Remoting.Client
         /// </summary>
         public string VerifyCardStatus(string cardSerialNumber, string cprNumber)
         {
-            var client = new RestClient("https://cardstatus.example/api/v2/persons/" + cprNumber + "/smartcards/"+ cardSerialNumber + "/status");
+            var client = new RestClient(Properties.Settings.Default.CardStatusServerAddress + "/persons/" + cprNumber + "/smartcards/"+ cardSerialNumber + "/status");
             var request = new RestRequest(Method.GET);
             request.AddHeader("x-api-key", "YOUR_API_KEY");
             request.AddHeader("Postman-Token", "f61f2e76-aa0d-4d65-8cbe-d9aef34743c5");

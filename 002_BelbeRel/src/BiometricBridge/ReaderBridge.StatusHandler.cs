@@ -1,0 +1,11 @@
+namespace BiometricBridge
+{
+    internal static partial class ReaderBridge
+    {
+        /// <summary>
+        /// Called while a capture or a wait for no finger runs, with the handle of that operation
+        /// (for GetImageStatusByHandle, GetImageFromHandle and CloseReader) and the caller's context.
+        /// </summary>
+        internal delegate void StatusHandler(int handle, object context);
+    }
+}
