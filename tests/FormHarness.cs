@@ -29,7 +29,6 @@ namespace Tests
 
         public FormHarness(params string[] readerNames)
         {
-            log4net.Config.BasicConfigurator.Configure();
             Directory.CreateDirectory(Readers);
             foreach (string reader in readerNames) Directory.CreateDirectory(Path.Combine(Readers, reader));
             Environment.SetEnvironmentVariable("EREVEALER_READERS", Readers);
@@ -136,6 +135,7 @@ namespace Tests
             {
                 Get<GALBENO.SELRODEX.Smartcard.IDCardManager.CardManager>("smartCardManager")?.DisableSmartcardEvents();
                 WaitIdle();
+                Get<NotifyIcon>("uxERevealerGreenNotifyIcon").Visible = false; // Mono's balloon tip outlives the form otherwise
                 Form.Dispose();
             }
             Directory.Delete(Readers, true);

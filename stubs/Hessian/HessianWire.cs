@@ -8,9 +8,12 @@ using System.Text;
 
 namespace hessiancsharp.io
 {
+    [Serializable] // it crosses the proxy's remoting boundary
     public class CHessianException : Exception
     {
         public CHessianException(string message) : base(message) { }
+
+        protected CHessianException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context) { }
     }
 
     public static class HessianWire
