@@ -4,7 +4,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Properties
 {
     /// <summary>
     /// The settings the program reads and writes. All are user scoped, so Preferences and the
-    /// first run can save them; app.config gives the values a start on this machine uses.
+    /// first run can save them.
     /// </summary>
     internal sealed class Settings : ApplicationSettingsBase
     {
@@ -13,6 +13,19 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Properties
         public static Settings Default
         {
             get { return defaultInstance; }
+        }
+
+        /// <summary>
+        /// Sets every setting to its value before saving: Mono's provider writes a setting that
+        /// still holds its default as an empty value, which then replaces that default.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
         }
 
         [UserScopedSetting, DefaultSettingValue("")]
