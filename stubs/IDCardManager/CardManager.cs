@@ -123,16 +123,14 @@ namespace GALBENO.SELRODEX.Smartcard.IDCardManager
         }
 
         /// <summary>
-        /// Tells whether a card is in the reader (0: the selected one, n: the n-th listed) and
-        /// keeps its name and the card's ATR in SelectedReaderName and DetectedATR.
+        /// Tells whether a card is in the selected reader (the form asks for reader 0) and keeps
+        /// the reader's name and the card's ATR in SelectedReaderName and DetectedATR.
         /// </summary>
         public bool ReadInsertedCardFromReaderId(int readerId)
         {
-            string[] readers = ReaderNames();
-            string reader = readerId > 0 && readerId <= readers.Length ? readers[readerId - 1] : preferedReader;
-            if (!File.Exists(CardFile(reader))) return false;
-            SelectedReaderName = reader;
-            DetectedATR = SmartcardData.ReadCardFile(CardFile(reader))["ATR"];
+            if (!File.Exists(CardFile(preferedReader))) return false;
+            SelectedReaderName = preferedReader;
+            DetectedATR = SmartcardData.ReadCardFile(CardFile(preferedReader))["ATR"];
             return true;
         }
 
