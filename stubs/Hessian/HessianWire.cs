@@ -57,7 +57,7 @@ namespace hessiancsharp.io
             Expect(stream, 'm');
             string method = ReadChars(stream);
             List<object> values = new List<object>();
-            for (int tag = ReadTag(stream); tag != 'z'; tag = ReadTag(stream)) values.Add(ReadValue(stream, tag));
+            for (int tag = ReadByte(stream); tag != 'z'; tag = ReadByte(stream)) values.Add(ReadValue(stream, tag));
             args = values.ToArray();
             return method;
         }
@@ -70,12 +70,12 @@ namespace hessiancsharp.io
             Expect(stream, 'r');
             stream.ReadByte();
             stream.ReadByte();
-            int tag = ReadTag(stream);
+            int tag = ReadByte(stream);
             if (tag == 'f')
             {
                 Dictionary<string, object> fault = new Dictionary<string, object>();
-                for (tag = ReadTag(stream); tag != 'z'; tag = ReadTag(stream))
-                    fault[(string)ReadValue(stream, tag)] = ReadValue(stream, ReadTag(stream));
+                for (tag = ReadByte(stream); tag != 'z'; tag = ReadByte(stream))
+                    fault[(string)ReadValue(stream, tag)] = ReadValue(stream, ReadByte(stream));
                 throw new CHessianException(fault["code"] + ": " + fault["message"]);
             }
             object value = ReadValue(stream, tag);
@@ -113,7 +113,7 @@ namespace hessiancsharp.io
                 case 'S': return ReadChars(stream);
                 case 's':
                     string chunk = ReadChars(stream);
-                    int next = ReadTag(stream);
+                    int next = ReadByte(stream);
                     if (next != 's' && next != 'S') throw new CHessianException("broken string");
                     return chunk + (string)ReadValue(stream, next);
                 default: throw new CHessianException("cannot read tag 0x" + tag.ToString("x2"));
@@ -149,13 +149,8 @@ namespace hessiancsharp.io
 
         private static void Expect(Stream stream, char tag)
         {
-            int read = ReadTag(stream);
+            int read = ReadByte(stream);
             if (read != tag) throw new CHessianException("expected '" + tag + "', read 0x" + read.ToString("x2"));
-        }
-
-        private static int ReadTag(Stream stream)
-        {
-            return ReadByte(stream);
         }
 
         private static int ReadByte(Stream stream)
