@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using GALBENO.SELRODEX.Smartcard.eRevealer.Properties;
 using Xunit;
@@ -10,12 +11,13 @@ namespace Tests
         [InlineData("SN1001", "850101234", "/BIDCSNValidatorService", "Card Status :ACTIVE", "ACTIVE")]
         [InlineData("SN1002", "900202345", "/BIDCSNValidatorService", "Card Status :NOT-ACTIVE", "NOT-ACTIVE")]
         [InlineData("SN1001", "850101234", "/NoSuchService", "Communication error occurred during card validation process!", null)]
+        [InlineData("SN1001", "850101234", "http://localhost:1/BIDCSNValidatorService", "Communication error occurred during card validation process!", null)]
         public void BackgroundCheckShowsTheCardStatus(string serial, string idNumber, string servicePath, string label, string pageStatus)
         {
             using (FormHarness run = new FormHarness("Reader A"))
             {
                 Settings.Default.ValidateCardSatusWithServer = true;
-                Settings.Default.CardValidationServerAddress = ValidationServerFixture.Address + servicePath;
+                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString(); // a full address where nothing listens is the server down
                 run.Open();
                 run.InsertCard("Reader A", "BAH", idNumber, serial, "Card Holder");
                 Assert.True(run.Pump(() => run.StatusText == label));
@@ -53,11 +55,12 @@ namespace Tests
         [Theory]
         [InlineData("/BIDCSNValidatorService", "Server Version Info :1.0.0.0")]
         [InlineData("/NoSuchService", "Unable to connect with validation server,check log for details")]
+        [InlineData("http://localhost:1/BIDCSNValidatorService", "Unable to connect with validation server,check log for details")]
         public void ConnectivityCheckShowsTheServerVersionOrTheFailure(string servicePath, string label)
         {
             using (FormHarness run = new FormHarness("Reader A"))
             {
-                Settings.Default.CardValidationServerAddress = ValidationServerFixture.Address + servicePath;
+                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString(); // a full address where nothing listens is the server down
                 run.Open();
                 run.Get<ToolStripMenuItem>("checkSELRODEXServerConnectivityToolStripMenuItem").PerformClick();
                 Assert.True(run.Pump(() => run.StatusText == label), run.StatusText);

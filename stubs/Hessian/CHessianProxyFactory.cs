@@ -34,7 +34,8 @@ namespace hessiancsharp.client
                 }
                 catch (Exception e)
                 {
-                    return new ReturnMessage(e, call);
+                    // A call that cannot reach the service, or gets no Hessian answer, fails as a fault does.
+                    return new ReturnMessage(e as CHessianException ?? new CHessianException(e.Message), call);
                 }
             }
 
