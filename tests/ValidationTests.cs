@@ -11,13 +11,14 @@ namespace Tests
         [InlineData("SN1001", "850101234", "/BIDCSNValidatorService", "Card Status :ACTIVE", "ACTIVE")]
         [InlineData("SN1002", "900202345", "/BIDCSNValidatorService", "Card Status :NOT-ACTIVE", "NOT-ACTIVE")]
         [InlineData("SN1001", "850101234", "/NoSuchService", "Communication error occurred during card validation process!", null)]
+        // A full address replaces the fixture's: nothing listens on port 1, the server is down.
         [InlineData("SN1001", "850101234", "http://localhost:1/BIDCSNValidatorService", "Communication error occurred during card validation process!", null)]
         public void BackgroundCheckShowsTheCardStatus(string serial, string idNumber, string servicePath, string label, string pageStatus)
         {
             using (FormHarness run = new FormHarness("Reader A"))
             {
                 Settings.Default.ValidateCardSatusWithServer = true;
-                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString(); // a full address where nothing listens is the server down
+                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString();
                 run.Open();
                 run.InsertCard("Reader A", "BAH", idNumber, serial, "Card Holder");
                 Assert.True(run.Pump(() => run.StatusText == label));
@@ -60,7 +61,7 @@ namespace Tests
         {
             using (FormHarness run = new FormHarness("Reader A"))
             {
-                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString(); // a full address where nothing listens is the server down
+                Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString();
                 run.Open();
                 run.Get<ToolStripMenuItem>("checkSELRODEXServerConnectivityToolStripMenuItem").PerformClick();
                 Assert.True(run.Pump(() => run.StatusText == label), run.StatusText);

@@ -778,8 +778,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                   try
                   {
                       // Cards of other countries are not checked with the server. "N/A" fills the
-                      // status field used by the view, which is
-                      // rendered again to show it.
+                      // status field used by the view, which is rendered again to show it.
                       if (!smartCardManager.SmartcardData.CardCountry.Equals("BAH"))
                       {
                           smartCardManager.SmartcardData.MiscellaneousTextData.Add("CardVerificationStatus", "N/A");
