@@ -58,10 +58,7 @@ namespace hessiancsharp.client
                 using (response)
                 using (Stream input = response.GetResponseStream())
                 {
-                    MemoryStream reply = new MemoryStream();
-                    input.CopyTo(reply);
-                    reply.Position = 0;
-                    return HessianWire.ReadReply(reply);
+                    return HessianWire.ReadReply(input);
                 }
             }
         }
