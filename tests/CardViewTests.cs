@@ -88,6 +88,13 @@ namespace Tests
                 run.InsertCard("Reader A", "BAH", "900202345", "SN1002", "Sara Ahmed");
                 Assert.True(run.Pump(() => run.Page.Contains("Sara Ahmed")));
                 Assert.DoesNotContain("Ali Hassan", run.Page);
+
+                // A second insert event while a read still runs leaves that read to finish.
+                run.WaitIdle();
+                run.Call("smartCardManager_OnSmartcardInserted", "Reader A", "3B6800000073C84013009000");
+                run.Call("smartCardManager_OnSmartcardInserted", "Reader A", "3B6800000073C84013009000");
+                Assert.True(run.WaitIdle());
+                Assert.Contains("Sara Ahmed", run.Page);
             }
         }
 
@@ -185,6 +192,9 @@ namespace Tests
             Assert.DoesNotContain("Card Status", page);
             data.MiscellaneousTextData.Add("CardVerificationStatus", "NOT-ACTIVE");
             Assert.Matches("<th>Card Status</th>\\s*<td>NOT-ACTIVE</td>", Render());
+            // A stylesheet that cannot be loaded leaves the one loaded before in use.
+            Assert.ThrowsAny<Exception>(() => XSLTTransformer.loadXSLT(Path.Combine(dir, "none.xslt")));
+            Assert.True(XSLTTransformer.transformXMLtoXSLT(Path.Combine(dir, "card.xml"), Path.Combine(dir, "card.html")));
             Directory.Delete(dir, true);
         }
     }

@@ -64,6 +64,7 @@ namespace Tests
                 Settings.Default.CardValidationServerAddress = new Uri(new Uri(ValidationServerFixture.Address), servicePath).ToString();
                 run.Open();
                 run.Get<ToolStripMenuItem>("checkSELRODEXServerConnectivityToolStripMenuItem").PerformClick();
+                run.Get<ToolStripMenuItem>("checkSELRODEXServerConnectivityToolStripMenuItem").PerformClick(); // while the first check runs
                 Assert.True(run.Pump(() => run.StatusText == label), run.StatusText);
             }
         }

@@ -217,10 +217,10 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
        /// <param name="e"></param>
        private void bidValidationWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
        {
-           if (e.Cancelled)
+           if (e.Cancelled || mClosePending)
            {
                // Set by FormClosing when this worker was still busy. The close was cancelled to
-               // wait for this run, so the application exits here.
+               // wait for this run, so the application exits here, also when the run failed.
                if (mClosePending) /// Cancellation for form close and worker busy case
                {
                    Application.Exit();
@@ -229,10 +229,10 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
            }
 
            #region verifyAfterCompletion
-           log.Info("Card Validation Status " + e.Result?.ToString());
-           String verificationResult = e.Result as string;
-           // A null or empty result is treated as a failed exchange with the server. No status is
-           // added to the view.
+           log.Info("Card Validation Status " + (e.Error ?? e.Result)?.ToString());
+           String verificationResult = e.Error == null ? e.Result as string : null;
+           // A failed run, or a null or empty result, is treated as a failed exchange with the
+           // server. No status is added to the view.
            if (String.IsNullOrEmpty(verificationResult))
            {
                UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxValidationOperationStatusLabel, "Text", "Communication error occurred during card validation process!");
@@ -277,7 +277,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
 
            // serverValidationWorker_DoWork unboxes this as bool; true requests the health check.
            bool CheckHealth = true;
-           this.serverValidationWorker.RunWorkerAsync(CheckHealth);
+           // A click while a check still runs leaves that check to finish.
+           if (!this.serverValidationWorker.IsBusy) this.serverValidationWorker.RunWorkerAsync(CheckHealth);
 
        }
 
@@ -463,8 +464,10 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
       /// <param name="e"></param>
       private void SCViewverForm_FormClosing(object sender, FormClosingEventArgs e)
       {
-          // This runs on every close attempt, including the ones below that are turned into
-          // minimize-to-tray. An empty path means nothing has been written yet.
+          // Temp files are deleted only when the window really closes: one that goes to the
+          // tray below still shows them. An empty path means nothing has been written yet.
+          bool minimizeToTray = WindowState!=FormWindowState.Minimized &&  e.CloseReason == CloseReason.UserClosing && minimizeToSystemTrayOnCloseToolStripMenuItem.Checked;
+          if (!minimizeToTray)
           try
           {
               if (!outputTempPath.Trim().Equals("")) File.Delete(outputTempPath);
@@ -484,7 +487,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
            // Only a user close of a visible window goes to the tray. Application.Exit reports
            // ApplicationExitCall, and a second close while minimized falls through, so in both
            // cases the form really closes.
-           if(WindowState!=FormWindowState.Minimized &&  e.CloseReason == CloseReason.UserClosing && minimizeToSystemTrayOnCloseToolStripMenuItem.Checked)
+           if(minimizeToTray)
            {
                e.Cancel = true;
                WindowState = FormWindowState.Minimized;
@@ -651,7 +654,10 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
 
       private void serverValidationWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
       {
-          if (String.IsNullOrEmpty(e.Result.ToString()))
+          // A failed check, or no version (the service's fault is logged by the client), is a
+          // failed connection.
+          if (e.Error != null) log.Error("Server connectivity check failed", e.Error);
+          if (e.Error != null || String.IsNullOrEmpty(e.Result as string))
           {
               uxValidationOperationStatusLabel.ForeColor = Color.Red;
               uxValidationPictureBox.Image = Resources.Alert16;
@@ -675,7 +681,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           int prefId = 0;
           // Load config file vars
           prefId = Properties.Settings.Default.PreferedSmartcardReaderId;
-          if (readersList.Count < 0)
+          if (readersList.Count == 0)
           {
               MessageBox.Show("No PC/SC Compatible Smartcard readers found.");
               return;
@@ -709,7 +715,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
               UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxViewverWebBrowser, "Visible", false);
               UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxCurrentOperationLabel, "Text", "Smartcard Detected In Reader");
               log.Debug("CARD INSERTED EVENT TRIGGERED");
-              smartCardManagerWorker.RunWorkerAsync(new string[] { readerName, insertedCardATR });
+              // An insert event during a running read leaves that read to finish.
+              if (!smartCardManagerWorker.IsBusy) smartCardManagerWorker.RunWorkerAsync(new string[] { readerName, insertedCardATR });
           }
       }
 
@@ -1180,7 +1187,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
               Codaxy.WkHtmlToPdf.PdfDocument pdfFile = new Codaxy.WkHtmlToPdf.PdfDocument();
               // The PDF is made from the rendered HTML file on disk, so a card page must be loaded
               // first.
-              pdfFile.Url = uxViewverWebBrowser.Url.AbsolutePath;
+              pdfFile.Url = uxViewverWebBrowser.Url.LocalPath;
 
 
               Codaxy.WkHtmlToPdf.PdfOutput output = new Codaxy.WkHtmlToPdf.PdfOutput();
@@ -1207,8 +1214,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           }
           else if (selectedFileFormat == FileFormats.HTML)
           {
-              string sourceFilePath = uxViewverWebBrowser.Url.AbsolutePath;
-              // For about:blank, AbsolutePath is "blank", so nothing is copied when no card page
+              string sourceFilePath = uxViewverWebBrowser.Url.LocalPath;
+              // For about:blank, LocalPath is "blank", so nothing is copied when no card page
               // is loaded.
               if (sourceFilePath != null && sourceFilePath.CompareTo("blank") == 0) { return; }
               try
@@ -1325,8 +1332,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
 
       string getFormatURL()
       {
-          // Only the Arabic fields are URL-encoded. The other values are appended exactly as they
-          // come from the card data.
+          // The Arabic fields and the free-text English ones are URL-encoded. The other values are
+          // appended exactly as they come from the card data.
           StringBuilder gdnRegistrationURI = new StringBuilder();
           gdnRegistrationURI.Append(Properties.Settings.Default.RegistrationURL);
           gdnRegistrationURI.Append("?");
@@ -1336,7 +1343,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           var arabicencodename = getArabicStringEncoded(smartCardManager.SmartcardData.ArabicFullName);
           gdnRegistrationURI.Append(arabicencodename);
           gdnRegistrationURI.Append("&englishname=");
-          gdnRegistrationURI.Append(smartCardManager.SmartcardData.EnglishFullName);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.EnglishFullName));
           gdnRegistrationURI.Append("&gender=");
           gdnRegistrationURI.Append(smartCardManager.SmartcardData.Gender);
           gdnRegistrationURI.Append("&nationality=");
@@ -1346,7 +1353,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           gdnRegistrationURI.Append("&expirydate=");
           gdnRegistrationURI.Append(smartCardManager.SmartcardData.CardexpiryDate);
           gdnRegistrationURI.Append("&employmentnameenglish=");
-          gdnRegistrationURI.Append(smartCardManager.SmartcardData.EmploymentNameEnglish);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.EmploymentNameEnglish));
           gdnRegistrationURI.Append("&employmentnamearabic=");
           var empnamearabicencodename = getArabicStringEncoded(smartCardManager.SmartcardData.EmploymentNameArabic);
           gdnRegistrationURI.Append(empnamearabicencodename);
@@ -1356,7 +1363,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           gdnRegistrationURI.Append(smartCardManager.SmartcardData.PassportNumber);
 
           gdnRegistrationURI.Append("&occupationenglish=");
-          gdnRegistrationURI.Append(smartCardManager.SmartcardData.OccupationEnglish);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.OccupationEnglish));
           gdnRegistrationURI.Append("&occupationarabic=");
           var occupationArabicEncode = getArabicStringEncoded(smartCardManager.SmartcardData.OccupationArabic);
           gdnRegistrationURI.Append(occupationArabicEncode);

@@ -13,10 +13,11 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.ViewGenerator
         public static bool loadXSLT(string xsltFilePath)
         {
             log.InfoFormat("loading xslt to xslt transforming engine,File {0}", xsltFilePath);
-            // The field is replaced before Load runs, so if Load throws, a half-built transform
-            // stays in place and is no longer null.
-            myXslTransform = new XslCompiledTransform();
-            myXslTransform.Load(xsltFilePath);
+            // The field is replaced only after Load succeeds, so if Load throws, the transform
+            // loaded before (or null) stays in place.
+            XslCompiledTransform loadedXslTransform = new XslCompiledTransform();
+            loadedXslTransform.Load(xsltFilePath);
+            myXslTransform = loadedXslTransform;
             return true;
         }
 
