@@ -64,17 +64,23 @@ namespace Tests
         {
             BM_ImagePresent seen = BM_ImagePresent.False;
             BM_Image frame = null, view = null;
-            ReaderBridge.StatusChanged += (handle, context) =>
+            ReaderBridge.StatusHandler read = (handle, context) =>
             {
                 ReaderBridge.GetImageStatusByHandle(handle, out frame, out int quality, out BM_ImageCondition condition, out seen, All | BM_StatusOption.Image);
                 ReaderBridge.GetImageFromHandle(handle, 50, 75, 125, out view, out uint size);
             };
+            ReaderBridge.StatusChanged += read;
             BM_Image image = Capture();
             Assert.NotEmpty(handles);
             Assert.Equal(BM_ImagePresent.True, seen);
             Assert.Equal(image.Pixels, frame.Pixels);
             Assert.Equal(new uint[] { 50, 75, 125 }, new[] { view.Width, view.Height, view.Resolution });
             Assert.False(view.BioEnabled);
+
+            // With no handler at all, the reader's status calls find none and the capture still ends.
+            ReaderBridge.StatusChanged -= read;
+            ReaderBridge.StatusChanged -= onStatus;
+            Assert.Equal(image.Pixels, Capture().Pixels);
         }
 
         [Fact]

@@ -27,11 +27,11 @@ namespace BiometricBridge
         {
             if (context == null)
             {
-                statusHandler(status, null);
+                statusHandler?.Invoke(status, null);
                 return;
             }
             IntPtr unknown = new IntPtr(context);
-            statusHandler(status, Marshal.GetObjectForIUnknown(unknown));
+            statusHandler?.Invoke(status, Marshal.GetObjectForIUnknown(unknown));
         }
 
         internal static unsafe void Initialize()
@@ -603,6 +603,7 @@ namespace BiometricBridge
             }
             data = new byte[size];
             Marshal.Copy(buffer, data, 0, (int)size);
+            PbFlexBindings.PbFlexMethods.PbFree(buffer);
         }
 
         internal static unsafe void ImportImage(byte[] data, out BelbeRel.BMFH.BM_Image image)
@@ -705,6 +706,7 @@ namespace BiometricBridge
             }
             data = new byte[size];
             Marshal.Copy(buffer, data, 0, (int)size);
+            PbFlexBindings.PbFlexMethods.PbFree(buffer);
         }
 
         internal static unsafe void ImportCompressedImage(byte[] data, out BelbeRel.BMFH.BM_Image image)
