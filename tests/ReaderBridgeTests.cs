@@ -130,17 +130,17 @@ namespace Tests
         [Fact]
         public void WaitForNoFingerEndsWhenTheSensorIsEmptyElseTimesOut()
         {
-            Assert.Equal(BM_ReturnCode.Ok, ReaderBridge.RegisterReaderEvents(Empty, 1000, null));
-            Assert.Equal(BM_ReturnCode.TimedOut, ReaderBridge.RegisterReaderEvents(Finger, 200, null));
+            Assert.Equal(BM_ReturnCode.Ok, ReaderBridge.WaitForNoFinger(Empty, 1000, null));
+            Assert.Equal(BM_ReturnCode.TimedOut, ReaderBridge.WaitForNoFinger(Finger, 200, null));
         }
 
         [Fact]
         public void CaptureIsCancelledFromTheCallbackOrByTheReader()
         {
-            ReaderBridge.StatusHandler close = (handle, context) => ReaderBridge.CloseReader(handle);
-            ReaderBridge.StatusChanged += close;
+            ReaderBridge.StatusHandler cancel = (handle, context) => ReaderBridge.CancelCaptureByHandle(handle);
+            ReaderBridge.StatusChanged += cancel;
             Assert.Equal(BM_ReturnCode.Cancelled, ReaderBridge.CaptureImage(Empty, 5000, out BM_Image image, null));
-            ReaderBridge.StatusChanged -= close;
+            ReaderBridge.StatusChanged -= cancel;
 
             Task<BM_ReturnCode> capture = Task.Run(() => ReaderBridge.CaptureImage(Empty, 5000, out BM_Image none, null));
             while (handles.Count < 2) System.Threading.Thread.Sleep(10);
@@ -152,7 +152,7 @@ namespace Tests
         public void ErrorPaths()
         {
             Assert.Throws<ArgumentNullException>(() => ReaderBridge.CaptureImage(null, 10, out BM_Image image, null));
-            Assert.Throws<ArgumentNullException>(() => ReaderBridge.RegisterReaderEvents(null, 10, null));
+            Assert.Throws<ArgumentNullException>(() => ReaderBridge.WaitForNoFinger(null, 10, null));
             Assert.Throws<ArgumentNullException>(() => ReaderBridge.GetRawImage(null, out BM_Image image));
             Assert.Throws<ArgumentNullException>(() => ReaderBridge.CancelCapture(null));
             BM_Reader unknown = new BM_Reader("Nowhere");
@@ -165,7 +165,7 @@ namespace Tests
             foreach (BM_StatusOption bad in new[] { (BM_StatusOption)0, BM_StatusOption.Image, (BM_StatusOption)16 })
                 Assert.Throws<ArgumentException>(() => ReaderBridge.GetImageStatus(image2, out int q, out BM_ImageCondition c, out BM_ImagePresent p, bad));
             Assert.Throws<ArgumentException>(() => ReaderBridge.GetImageStatusByHandle(1, out BM_Image i, out int q, out BM_ImageCondition c, out BM_ImagePresent p, 0));
-            ExternalException noCapture = Assert.Throws<ExternalException>(() => ReaderBridge.CloseReader(99));
+            ExternalException noCapture = Assert.Throws<ExternalException>(() => ReaderBridge.CancelCaptureByHandle(99));
             Assert.Equal(1, noCapture.ErrorCode);
             Assert.Equal("TimedOut", BM_Error.ErrorFromCode(16));
             Assert.Equal("99", BM_Error.ErrorFromCode(99));

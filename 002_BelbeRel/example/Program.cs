@@ -54,7 +54,7 @@ namespace BelbeRelExample
                 Console.WriteLine("Resampled to {0}x{1} ({2} bytes)", half.Width, half.Height, size);
 
                 Console.WriteLine("Lift the finger");
-                Console.WriteLine("Wait for no finger: " + ReaderBridge.RegisterReaderEvents(readers[0], 3000, null));
+                Console.WriteLine("Wait for no finger: " + ReaderBridge.WaitForNoFinger(readers[0], 3000, null));
             }
             ReaderBridge.Shutdown();
             return result == BM_ReturnCode.Ok ? 0 : 2;

@@ -121,7 +121,6 @@ namespace BiometricBridge
         {
             IntPtr nativeImage;
             int result = 0;
-            BelbeRel.BMFH.BM_ReturnCode returnCode = BelbeRel.BMFH.BM_ReturnCode.Ok;
             image = null;
             if (reader == null)
             {
@@ -163,7 +162,7 @@ namespace BiometricBridge
             }
             if (result != 0)
             {
-                if (2 == result || 16 == result || 6 == result)
+                if ((int)BelbeRel.BMFH.BM_ReturnCode.Cancelled == result || (int)BelbeRel.BMFH.BM_ReturnCode.TimedOut == result || (int)BelbeRel.BMFH.BM_ReturnCode.Reader == result)
                 {
                     return (BelbeRel.BMFH.BM_ReturnCode)result;
                 }
@@ -184,10 +183,10 @@ namespace BiometricBridge
             {
                 PbFlexBindings.PbFlexMethods.PbFreeImage(nativeImage.ToPointer());
             }
-            return returnCode;
+            return BelbeRel.BMFH.BM_ReturnCode.Ok;
         }
 
-        internal static BelbeRel.BMFH.BM_ReturnCode RegisterReaderEvents(BelbeRel.BMFH.BM_Reader reader, uint timeout, object context)
+        internal static BelbeRel.BMFH.BM_ReturnCode WaitForNoFinger(BelbeRel.BMFH.BM_Reader reader, uint timeout, object context)
         {
             int result = 0;
             BelbeRel.BMFH.BM_ReturnCode returnCode = BelbeRel.BMFH.BM_ReturnCode.Ok;
@@ -227,7 +226,7 @@ namespace BiometricBridge
             }
             if (result != 0)
             {
-                if (2 == result || 16 == result || 6 == result)
+                if ((int)BelbeRel.BMFH.BM_ReturnCode.Cancelled == result || (int)BelbeRel.BMFH.BM_ReturnCode.TimedOut == result || (int)BelbeRel.BMFH.BM_ReturnCode.Reader == result)
                 {
                     returnCode = (BelbeRel.BMFH.BM_ReturnCode)result;
                 }
@@ -265,7 +264,7 @@ namespace BiometricBridge
             }
             if (result != 0)
             {
-                if (6 == result)
+                if ((int)BelbeRel.BMFH.BM_ReturnCode.Reader == result)
                 {
                     return (BelbeRel.BMFH.BM_ReturnCode)result;
                 }
@@ -339,15 +338,15 @@ namespace BiometricBridge
             {
                 throw new ArgumentException(Codec.DecodeBase64Text("OgA6AEIATQAtAE4ARQBUAC0AQgBhAGMAawBlAG4AZAA6ADoARgBpAG4AZwBlAHIAUwB0AGEAdAB1AHMAOgA6AEkAbgB2AGEAbABpAGQAIABvAHAAdABpAG8AbgBzAC4A"), Codec.DecodeBase64Text(""));
             }
-            if ((options & 4) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Quality) == 0)
             {
                 qualityPointer = null;
             }
-            if ((options & 2) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Condition) == 0)
             {
                 conditionPointer = null;
             }
-            if ((options & 1) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Present) == 0)
             {
                 presentPointer = null;
             }
@@ -403,19 +402,19 @@ namespace BiometricBridge
             {
                 throw new ArgumentException(Codec.DecodeBase64Text("OgA6AEIATQAtAE4ARQBUAC0AQgBhAGMAawBlAG4AZAA6ADoARgBpAG4AZwBlAHIAUwB0AGEAdAB1AHMAOgA6AEkAbgB2AGEAbABpAGQAIABvAHAAdABpAG8AbgBzAC4A"), Codec.DecodeBase64Text(""));
             }
-            if ((options & 4) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Quality) == 0)
             {
                 qualityPointer = null;
             }
-            if ((options & 2) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Condition) == 0)
             {
                 conditionPointer = null;
             }
-            if ((options & 1) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Present) == 0)
             {
                 presentPointer = null;
             }
-            if ((options & 8) == 0)
+            if ((option & BelbeRel.BMFH.BM_StatusOption.Image) == 0)
             {
                 imagePointer = null;
             }
@@ -454,7 +453,7 @@ namespace BiometricBridge
             present = (BelbeRel.BMFH.BM_ImagePresent)presentValue;
         }
 
-        internal static void CloseReader(int handle)
+        internal static void CancelCaptureByHandle(int handle)
         {
             int result = 0;
             try
@@ -513,8 +512,6 @@ namespace BiometricBridge
             IntPtr buffer;
             IntPtr nativeImage = IntPtr.Zero;
             int result = 0;
-            uint reservedA = 0u;
-            uint reservedB = 0u;
             if (image == null || !image.BioEnabled)
             {
                 throw new ArgumentException(Codec.DecodeBase64Text(""), Codec.DecodeBase64Text(""));
@@ -550,7 +547,7 @@ namespace BiometricBridge
             {
                 try
                 {
-                    BelbeRel.BMFH.BM_Image.CreateFromNativeBuffer(width, height, resolution, reservedA, reservedB, image.Sensor, BelbeRel.BMFH.BM_PixelFormat.Format8bppGrayscale, image.Finger, buffer, out resampled);
+                    BelbeRel.BMFH.BM_Image.CreateFromNativeBuffer(width, height, resolution, 0u, 0u, image.Sensor, BelbeRel.BMFH.BM_PixelFormat.Format8bppGrayscale, image.Finger, buffer, out resampled);
                 }
                 catch (Exception ex)
                 {
