@@ -180,7 +180,7 @@ namespace Tests
                 string xml = Path.Combine(dir, "card.xml"), html = Path.Combine(dir, "card.html");
                 using (XmlWriter writer = XmlWriter.Create(xml)) data.SeralizeObject(writer);
                 Assert.True(XSLTTransformer.loadXSLT(Path.Combine(Path.GetDirectoryName(typeof(CardViewTests).Assembly.Location), "html", "SCTransform-V01.xslt")));
-                Assert.True(XSLTTransformer.transformXMLtoXSLT(xml, html));
+                Assert.True(XSLTTransformer.transformXML(xml, html));
                 return File.ReadAllText(html);
             }
             string page = Render();
@@ -194,7 +194,7 @@ namespace Tests
             Assert.Matches("<th>Card Status</th>\\s*<td>NOT-ACTIVE</td>", Render());
             // A stylesheet that cannot be loaded leaves the one loaded before in use.
             Assert.ThrowsAny<Exception>(() => XSLTTransformer.loadXSLT(Path.Combine(dir, "none.xslt")));
-            Assert.True(XSLTTransformer.transformXMLtoXSLT(Path.Combine(dir, "card.xml"), Path.Combine(dir, "card.html")));
+            Assert.True(XSLTTransformer.transformXML(Path.Combine(dir, "card.xml"), Path.Combine(dir, "card.html")));
             Directory.Delete(dir, true);
         }
     }

@@ -183,8 +183,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
         /// <param name="e"></param>
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            uxProductAboutForm eAbourProductForm = new uxProductAboutForm();
-            eAbourProductForm.ShowDialog(this);
+            uxProductAboutForm aboutProductForm = new uxProductAboutForm();
+            aboutProductForm.ShowDialog(this);
         }
 
 
@@ -276,9 +276,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
 
 
            // serverValidationWorker_DoWork unboxes this as bool; true requests the health check.
-           bool CheckHealth = true;
            // A click while a check still runs leaves that check to finish.
-           if (!this.serverValidationWorker.IsBusy) this.serverValidationWorker.RunWorkerAsync(CheckHealth);
+           if (!this.serverValidationWorker.IsBusy) this.serverValidationWorker.RunWorkerAsync(true);
 
        }
 
@@ -423,9 +422,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                        // done, but no data view is shown for this card.
                        return true;
                    }
-                   String inactiveStatus = "Active";
-
-                   smartCardManager.SmartcardData.MiscellaneousTextData.Add("CardVerificationStatus", inactiveStatus);
+                   smartCardManager.SmartcardData.MiscellaneousTextData.Add("CardVerificationStatus", "Active");
                }
                transformXMLUsingXSLT();
                return true;
@@ -623,8 +620,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                   // 50 is a marker, not a real percentage. serverValidationWorker_ProgressChanged
                   // reacts only to this value.
                   serverValidationWorker.ReportProgress(50);
-                  String GetValidationServiceVersion = bid.GetValidationServiceVersion();
-                  e.Result = GetValidationServiceVersion;
+                  e.Result = bid.GetValidationServiceVersion();
               }
               else
               {
@@ -678,9 +674,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
       /// </summary>
       void setConfiguredReaderIdOrName()
       { 
-          int prefId = 0;
           // Load config file vars
-          prefId = Properties.Settings.Default.PreferedSmartcardReaderId;
+          int prefId = Properties.Settings.Default.PreferedSmartcardReaderId;
           if (readersList.Count == 0)
           {
               MessageBox.Show("No PC/SC Compatible Smartcard readers found.");
@@ -793,10 +788,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
                       }
                       else
                       {
-                          var CPR = smartCardManager.SmartcardData.IdNumber;
-                          String SCSerialnum =smartCardManager.SmartcardData.CardSerialNumber;
-                            String cprStr = (String)CPR;
-                            String snoStr = (String)SCSerialnum;
+                          String cprStr = smartCardManager.SmartcardData.IdNumber;
+                          String snoStr = smartCardManager.SmartcardData.CardSerialNumber;
 
                           UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxValidationOperationStatusLabel, "Visible", true);
                           UIThreadSafeControlUpdate.SetControlPropertyThreadSafe(uxValidationPictureBox, "Visible", true);
@@ -898,7 +891,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
               xr.Close();
               log.DebugFormat("XSLT File Path :={0},HTML={1}", xsltFilePath,outputHTMLPath);
               XSLTTransformer.loadXSLT(xsltFilePath);
-              XSLTTransformer.transformXMLtoXSLT(outputTempPath, outputHTMLPath);
+              XSLTTransformer.transformXML(outputTempPath, outputHTMLPath);
               // Save stays disabled for "BAH" cards; uxViewverWebBrowser_DocumentCompleted applies
               // the same rule.
               if (smartCardManager.SmartcardData.CardCountry.Equals("BAH", StringComparison.OrdinalIgnoreCase))
@@ -1155,9 +1148,8 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           {
               // FilterIndex is 1-based and follows the order in Filter: 1 is PDF, 2 XML, 3 HTML.
               // "All files" and any other index save as PDF.
-              int index = save.FilterIndex;
               FileFormats fileFormat=FileFormats.PDF;
-              switch (index)
+              switch (save.FilterIndex)
               {
                   case 1:
                       fileFormat = FileFormats.PDF;
@@ -1260,13 +1252,12 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
          }
          else
          {
-             object loginElement = new Object();
-             loginElement = uxViewverWebBrowser.Document.GetElementById("login");
+             object loginElement = uxViewverWebBrowser.Document.GetElementById("login");
              // about:blank is loaded after a successful registration, so it is skipped and never
              // counts as a portal page.
-             Boolean bNavigateURL = uxViewverWebBrowser.Url.AbsoluteUri.Equals("about:blank",StringComparison.OrdinalIgnoreCase);
+             Boolean isBlankPage = uxViewverWebBrowser.Url.AbsoluteUri.Equals("about:blank",StringComparison.OrdinalIgnoreCase);
              Boolean isSELRODEXBuild = Properties.Settings.Default.RunningMode.Equals("gdn", StringComparison.OrdinalIgnoreCase);
-             if (!bNavigateURL)
+             if (!isBlankPage)
              {
                  if (isSELRODEXBuild)
                  {
@@ -1340,8 +1331,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           gdnRegistrationURI.Append("IdNumber=");
           gdnRegistrationURI.Append(smartCardManager.SmartcardData.IdNumber);
           gdnRegistrationURI.Append("&arabicname=");
-          var arabicencodename = getArabicStringEncoded(smartCardManager.SmartcardData.ArabicFullName);
-          gdnRegistrationURI.Append(arabicencodename);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.ArabicFullName));
           gdnRegistrationURI.Append("&englishname=");
           gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.EnglishFullName));
           gdnRegistrationURI.Append("&gender=");
@@ -1355,8 +1345,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           gdnRegistrationURI.Append("&employmentnameenglish=");
           gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.EmploymentNameEnglish));
           gdnRegistrationURI.Append("&employmentnamearabic=");
-          var empnamearabicencodename = getArabicStringEncoded(smartCardManager.SmartcardData.EmploymentNameArabic);
-          gdnRegistrationURI.Append(empnamearabicencodename);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.EmploymentNameArabic));
           gdnRegistrationURI.Append("&issuedate=");
           gdnRegistrationURI.Append(smartCardManager.SmartcardData.CardIssueDate);
           gdnRegistrationURI.Append("&pno=");
@@ -1365,8 +1354,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc
           gdnRegistrationURI.Append("&occupationenglish=");
           gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.OccupationEnglish));
           gdnRegistrationURI.Append("&occupationarabic=");
-          var occupationArabicEncode = getArabicStringEncoded(smartCardManager.SmartcardData.OccupationArabic);
-          gdnRegistrationURI.Append(occupationArabicEncode);
+          gdnRegistrationURI.Append(getArabicStringEncoded(smartCardManager.SmartcardData.OccupationArabic));
           return gdnRegistrationURI.ToString();
       }
 

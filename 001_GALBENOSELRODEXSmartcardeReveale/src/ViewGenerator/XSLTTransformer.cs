@@ -25,7 +25,7 @@ namespace GALBENO.SELRODEX.Smartcard.eRevealer.Gcc.ViewGenerator
         /// Returns false only when no XSLT has been loaded yet; errors from the transform itself
         /// are thrown, not returned.
         /// </summary>
-        public static bool transformXMLtoXSLT(string xmlfilepath, string outputFileName)
+        public static bool transformXML(string xmlfilepath, string outputFileName)
         {
             if (myXslTransform != null)
             {
